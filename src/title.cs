@@ -1088,9 +1088,8 @@ public class title : MonoBehaviour
 		}
 		else
 		{	//未購入
-			// btn_restore is not shown here. pic_change hides it and nothing in this class turns
-			// it back on.
 			btn_payment.SetActive(true);
+			btn_restore.SetActive(true);
 			img_purchased.SetActive(false);
 
 			img_lock2.SetActive(true);
@@ -1102,7 +1101,7 @@ public class title : MonoBehaviour
 	//お問い合わせメール
     public void OpenMailer()
     {
-		string device = null;
+		string device = SystemInfo.deviceModel;
         string version = general1.THIS_APP_VERSION;
         string url = "\n\n\n ---------------------- \n";
         url += "Device   : " + device              + "\n";
@@ -1172,7 +1171,7 @@ public class title : MonoBehaviour
 	}
     /// <summary>
     /// Returns early once a review has been recorded. Otherwise it waits until stage 0 has been
-    /// played at least 3 times and card 3 is showing.
+    /// played at least 3 times and card 3 is showing, then asks for the store review prompt once.
     /// </summary>
     void ios_store_review()
 	{
@@ -1182,6 +1181,8 @@ public class title : MonoBehaviour
 		//３回以上プレイし、かつプレイヤー変更の写真を見たタイミングで
 		if(general1.save1.play_count[0]>=3 && general1.save1.menu_pic==3)
 		{
+			UnityEngine.iOS.Device.RequestStoreReview();
+			general1.save1.review_dialog = true;
 		}
 	}
 
