@@ -12,9 +12,9 @@ public static class scene
 {
 	static title title1;
 	static CanvasGroup canvas_group;
-	static Dictionary<string, GameObject> parts;
+	public static Dictionary<string, GameObject> parts;
 
-	//親と子 (ほかは title の直下)
+	//親と子 (ほかは title の直下、雲の親 root は title の外の背景)
 	static string[] layout = new string[]
 	{
 		"scroll_root pic1 pic2 pic3 pic4 pic5 pic6 pic7 pic8",
@@ -98,6 +98,7 @@ public static class scene
 			string[] names = line.Split(' ');
 			foreach (string child in names.Skip(1)) parts[child].transform.SetParent(parts[names[0]].transform);
 		}
+		parts["root"].transform.SetParent(null);
 		return title1;
 	}
 
@@ -146,6 +147,7 @@ public static class scene
 		general general1 = GameObject.Find("main_controler").GetComponent<general>();
 		show_fields("pdata", general1.pdata);
 		show_fields("save1", general1.save1);
+		show_object(parts["root"].transform, "");
 		show_object(title1.transform, "");
 	}
 	static void show_fields(string label, object data)

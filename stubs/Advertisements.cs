@@ -16,6 +16,7 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string placementId, ShowOptions options)
 		{
+			System.Console.WriteLine("ad: " + test_result);
 			options.resultCallback(test_result);
 		}
 	}

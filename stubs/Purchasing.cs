@@ -75,15 +75,16 @@ namespace UnityEngine.Purchasing
 
 			public void InitiatePurchase(string productId)
 			{
-				Product product = products.WithID(productId);
+				System.Console.WriteLine("store: purchase of " + productId + (test_paid ? " paid" : " declined"));
 				if (test_paid) listener.ProcessPurchase(new PurchaseEventArgs());
-				else listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+				else listener.OnPurchaseFailed(products.WithID(productId), PurchaseFailureReason.PaymentDeclined);
 			}
 
 			public T GetExtension<T>() where T : IStoreExtension { return (T)(object)this; }
 
 			public void RestoreTransactions(System.Action<bool> callback)
 			{
+				System.Console.WriteLine("store: " + (test_paid ? "purchases restored" : "nothing to restore"));
 				if (test_paid)
 				{
 					foreach (Product product in products.all) listener.ProcessPurchase(new PurchaseEventArgs());
