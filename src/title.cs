@@ -168,7 +168,7 @@ public class title : MonoBehaviour
 
 		hiscore = new GameObject[4];
 		//神奈川
-		hiscore[0] = Instantiate(Resources.Load<GameObject>("pf_number_ui")) as GameObject;
+		hiscore[0] = Instantiate(Resources.Load<GameObject>("pf_number_ui"));
 		hiscore[0].transform.SetParent(pic5.transform);
 		hiscore[0].transform.localPosition = new Vector3(0.0f, 148.0f, -1.0f);
 		hiscore[0].transform.localScale = new Vector3(0.5f, 0.5f, 1.0f);
@@ -185,7 +185,7 @@ public class title : MonoBehaviour
 		}
 
 		//月夜
-		hiscore[1] = Instantiate(Resources.Load<GameObject>("pf_number_ui")) as GameObject;
+		hiscore[1] = Instantiate(Resources.Load<GameObject>("pf_number_ui"));
 		hiscore[1].transform.SetParent(pic6.transform);
 		hiscore[1].transform.localPosition = new Vector3(0.0f, 148.0f, -1.0f);
 		hiscore[1].transform.localScale = new Vector3(0.5f, 0.5f, 1.0f);
@@ -201,7 +201,7 @@ public class title : MonoBehaviour
 		}
 
 		//赤富士
-		hiscore[2] = Instantiate(Resources.Load<GameObject>("pf_number_ui")) as GameObject;
+		hiscore[2] = Instantiate(Resources.Load<GameObject>("pf_number_ui"));
 		hiscore[2].transform.SetParent(pic7.transform);
 		hiscore[2].transform.localPosition = new Vector3(0.0f, 148.0f, -1.0f);
 		hiscore[2].transform.localScale = new Vector3(0.5f, 0.5f, 1.0f);
@@ -217,7 +217,7 @@ public class title : MonoBehaviour
 		}
 		
 		//壇ノ浦
-		hiscore[3] = Instantiate(Resources.Load<GameObject>("pf_number_ui")) as GameObject;
+		hiscore[3] = Instantiate(Resources.Load<GameObject>("pf_number_ui"));
 		hiscore[3].transform.SetParent(pic8.transform);
 		hiscore[3].transform.localPosition = new Vector3(0.0f, 148.0f, -1.0f);
 		hiscore[3].transform.localScale = new Vector3(0.5f, 0.5f, 1.0f);
