@@ -923,7 +923,7 @@ public class title : MonoBehaviour
 				else
 				{
 					//説明書き
-					disp_undet_text_only_fullver();
+					disp_under_text_only_fullver();
 				}
 			}
 			break;
@@ -938,7 +938,7 @@ public class title : MonoBehaviour
 			else
 			{
 				//説明書き
-				disp_undet_text_only_fullver();
+				disp_under_text_only_fullver();
 			}
 			break;
 		case 7:
@@ -952,7 +952,7 @@ public class title : MonoBehaviour
 			else
 			{
 				//説明書き
-				disp_undet_text_only_fullver();
+				disp_under_text_only_fullver();
 			}
 			break;
 		}
@@ -987,7 +987,7 @@ public class title : MonoBehaviour
 				////使用不可の場合
 				btn_ads.SetActive(true);
 				//説明書き
-				disp_undet_text_character();
+				disp_under_text_character();
 			}
 			break;
 		case 2:
@@ -1003,7 +1003,7 @@ public class title : MonoBehaviour
 				//使用不可の場合
 				btn_ads.SetActive(true);
 				//説明書き
-				disp_undet_text_character();
+				disp_under_text_character();
 			}
 			break;
 		case 3:
@@ -1019,7 +1019,7 @@ public class title : MonoBehaviour
 				////使用不可の場合
 				btn_ads.SetActive(true);
 				//説明書き
-				disp_undet_text_character();
+				disp_under_text_character();
 			}
 			break;
 		case 4:
@@ -1035,7 +1035,7 @@ public class title : MonoBehaviour
 				//使用不可の場合
 				btn_ads.SetActive(true);
 				//説明書き
-				disp_undet_text_character();
+				disp_under_text_character();
 			}
 			break;
 		}
@@ -1214,7 +1214,7 @@ public class title : MonoBehaviour
 
 
 	//説明書き
-	void disp_undet_text_only_fullver()
+	void disp_under_text_only_fullver()
 	{
 		text_trial_under.SetActive(true);
 		text_trial_under.GetComponent<Text>().text = general1.string_localize("このステージは完全版専用です。", 
@@ -1224,7 +1224,7 @@ public class title : MonoBehaviour
 																 "이 스테이지는 풀 버전 전용이지만.",
 																 "This stage is only available in the fullversion.");
 	}
-	void disp_undet_text_character()
+	void disp_under_text_character()
 	{
 		//説明書き
 		text_trial_under.SetActive(true);
