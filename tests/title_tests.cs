@@ -1,4 +1,4 @@
-// The title menu's jobs, run through the scene that the example loads and its typed commands.
+// The title menu, run through the scene that the example loads and its typed commands.
 using System;
 using System.IO;
 using System.Linq;
