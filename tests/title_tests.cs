@@ -36,11 +36,11 @@ public class title_tests
 		return output.ToString();
 	}
 	//カードまでスティックで進む
-	void to_card(int card)
+	string to_card(int card)
 	{
-		run("stick " + (card < general1.save1.menu_pic ? "1" : "-1"));
-		for (int i = 0; i < 300 && general1.save1.menu_pic != card; i++) run("frames 1");
-		run("stick 0", "frames 20");
+		string output = run("stick " + (card < general1.save1.menu_pic ? "1" : "-1"));
+		for (int i = 0; i < 300 && general1.save1.menu_pic != card; i++) output += run("frames 1");
+		return output + run("stick 0", "frames 20");
 	}
 	static GameObject part(string name) { return scene.parts[name]; }
 	static string text(string name) { return part(name).GetComponent<Text>().text; }
@@ -300,9 +300,7 @@ public class title_tests
 		run("frames 45");
 		to_card(3);
 		general1.save1.play_count[0] = 3;
-		string output = run("frames 1") + run("frames 30");
-		to_card(2);
-		to_card(3);
+		string output = run("frames 1") + run("frames 30") + to_card(2) + to_card(3);
 		Assert.Single(output.Split('\n'), line => line == "store review prompt requested");
 		Assert.True(general1.save1.review_dialog);
 	}
